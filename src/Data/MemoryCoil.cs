@@ -1,0 +1,14 @@
+#if true
+using UnityEngine;
+
+namespace Data
+{
+    class MemoryCoil:LadderCoil
+    {
+        public MemoryCoil()
+        {
+
+        }
+    }
+}
+#endif

@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.UI;
+namespace Data
+{
+    /// <summary>
+    /// Builds one UI row per instruction and recolours the element cell when that element becomes
+    /// active.
+    /// </summary>
+    public class TableCreate : MonoBehaviour
+    {
+        /// <summary>
+        /// Fixed at 10 slots, so only indices 1 to 9 can hold rows. Index 0 is never filled.
+        /// </summary>
+        static GameObject[] row2 = new GameObject[10];
+
+        public GameObject Row_Prefab;
+        /// <summary>
+        /// This is evaluated when the component is created, so it reflects the count at that
+        /// moment.
+        /// </summary>
+        private int m = Info.instructions.Count;
+
+        // Use this for initialization
+        public void Awake()
+        {
+
+        }
+
+        public void DisPlay()
+        {
+            // Starts at 1, which skips entry 0. Rows are parented under "Canvas/Panel/Table" with
+            // unit scale so that the layout sizes them.
+            for (int i = 1; i < Info.instructions.Count; i++)
+            {
+                GameObject Canvas = GameObject.Find("Canvas/Panel/Table");
+                row2[i] = GameObject.Instantiate(Row_Prefab, Canvas.transform.position, Canvas.transform.rotation);
+                row2[i].transform.SetParent(Canvas.transform);
+                row2[i].transform.localScale = Vector3.one;
+                row2[i].transform.Find("Cell" + 0).GetComponent<Text>().text = Info.stopnum[i];
+                row2[i].transform.Find("Cell" + 1).GetComponent<Text>().text = Info.instructions[i];
+                row2[i].transform.Find("Cell" + 2).GetComponent<Text>().text = Info.Elements[i].name;
+            }
+        }
+        /// <summary>
+        /// Requires DisPlay to have run first. The row at i must exist, or the lookup throws.
+        /// </summary>
+        public static void ChangeColor(int i)
+        {
+            string s = row2[i].transform.GetChild(2).GetComponent<Text>().text;
+            Debug.Log("数列" + s);
+            row2[i].transform.GetChild(2).GetComponent<Text>().color = Color.green;
+            Debug.Log("执行了变色");
+        }
+    }
+}
