@@ -55,13 +55,13 @@ public class PlayVideo : MonoBehaviour
 
     }
     /// <summary>
-    /// Stop leaves Switch unchanged, so if playback was paused, the next Pause call resumes instead
-    /// of pausing.
+    /// Stop clears Switch, so the next Pause after a new Play pauses.
     /// </summary>
     public void Stop()
     {
         movTexture.Stop();
         audio.Stop();
+        Switch = false;
         Video_RawImage.SetActive(false);
     }
 }

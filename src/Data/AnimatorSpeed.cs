@@ -231,14 +231,14 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X2F"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                             Debug.Log("X2F变ON");
                         }
                         if (Info.Elements[i].name.Equals("Y52"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                             // Clearing Y52 ends the slow-belt branch in FixedUpdate.
                             Info.Elements[i].value = false;
                         }
@@ -258,8 +258,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X4D"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                             Debug.Log("X4D变ON");
                         }
                     }
@@ -349,8 +349,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X2F"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                             Debug.Log("X2F变OFF");
                         }
                     }
@@ -365,8 +365,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X4D"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                             Debug.Log("X4D变OFF");
                         }
                     }

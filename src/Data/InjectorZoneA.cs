@@ -11,8 +11,8 @@ namespace Data
 
         private void OnTriggerEnter(Collider other)
         {
-            // XOR with true inverts isI and isII, so each flag reflects contact only while entries
-            // and exits stay paired.
+            // XOR with true inverts ContactEnabled and ContactEnabledAlt, so each flag reflects
+            // contact only while entries and exits stay paired.
             bool change = true;
             // The element count is read once before the loop, so Elements must have at least this
             // many entries.
@@ -27,63 +27,63 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X3A"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X3B"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X3D"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X3E"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X40"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X41"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X43"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X44"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X46"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X47"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X49"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X4A"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -98,13 +98,13 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X3A"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X3B"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -117,13 +117,13 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X3D"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X3E"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -136,13 +136,13 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X40"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X41"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -155,13 +155,13 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X43"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X44"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -174,13 +174,13 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X46"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X47"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -193,13 +193,13 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X49"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X4A"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -211,23 +211,21 @@ namespace Data
         private void OnTriggerExit(Collider other)
         {
             bool change = true;
-            // Exit of "Injector1" flips X46/X47, the same pair that "Injector5" flips on enter and
-            // exit.
             if (other.name == "Injector1")//相同注塑机1
             {
                 for (int i = 0; i < Info.instructions.Count; i++)//遍历主控制动作和通辑块
                 {
                     if (Info.Elements[i].name != null)
                     {
-                        if (Info.Elements[i].name.Equals("X46"))
+                        if (Info.Elements[i].name.Equals("X3A"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
-                        if (Info.Elements[i].name.Equals("X47"))
+                        if (Info.Elements[i].name.Equals("X3B"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -240,13 +238,13 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X3D"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X3E"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -259,13 +257,13 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X40"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X41"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -278,13 +276,13 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X43"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X44"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -297,13 +295,13 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X46"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X47"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -316,13 +314,13 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X49"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X4A"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }

@@ -20,8 +20,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X3C"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -34,8 +34,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X3F"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -48,8 +48,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X42"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -62,8 +62,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X45"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -76,8 +76,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X48"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -90,8 +90,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X4B"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -113,8 +113,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X3C"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -127,8 +127,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X3F"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -141,8 +141,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X42"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -155,8 +155,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X45"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -169,8 +169,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X48"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }
@@ -183,8 +183,8 @@ namespace Data
                     {
                         if (Info.Elements[i].name.Equals("X4B"))
                         {
-                            Info.Elements[i].isI = Info.Elements[i].isI ^ change;
-                            Info.Elements[i].isII = Info.Elements[i].isII ^ change;
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
                         }
                     }
                 }

@@ -14,8 +14,6 @@ namespace Data
         public bool value;
         public string PFtype = "N";//用于判断上升沿和下降沿
         public bool beforeOfPF;//用来比较上一个值保存的值现在是否发生了改变
-        private bool beforePLvalue;
-        private bool isLastPL;
         //执行的过程
         public void OutY(bool child, int i)
         {
@@ -84,25 +82,23 @@ namespace Data
             {
                 if (Simulation.times == 0)
                 {
-                    beforePLvalue = child;
+                    Info.Elements[i].beforeOfPF = child;
                     return;
                 }
 
 
-                if (child == true && beforePLvalue == false)
+                if (child == true && Info.Elements[i].beforeOfPF == false)
                 {
-                    beforePLvalue = child;
+                    Info.Elements[i].beforeOfPF = child;
                     child = true;
-                    isLastPL = true;
                     OutY(child, i);
                 }
                 else
                 {
-                    beforePLvalue = child;
+                    Info.Elements[i].beforeOfPF = child;
                     child = false;
-                    if (isLastPL == true)
+                    if (value == true)
                     {
-                        isLastPL = false;
                         OutY(child, i);
                     }
 
@@ -120,23 +116,21 @@ namespace Data
             {
                 if (Simulation.times == 0)
                 {
-                    beforePLvalue = child;
+                    Info.Elements[i].beforeOfPF = child;
                     return;
                 }
-                if (child == false && beforePLvalue == true)
+                if (child == false && Info.Elements[i].beforeOfPF == true)
                 {
-                    beforePLvalue = child;
+                    Info.Elements[i].beforeOfPF = child;
                     child = true;
-                    isLastPL = true;
                     OutY(child, i);
                 }
                 else
                 {
-                    beforePLvalue = child;
+                    Info.Elements[i].beforeOfPF = child;
                     child = false;
-                    if (isLastPL == true)
+                    if (value == true)
                     {
-                        isLastPL = false;
                         OutY(child, i);
                     }
 

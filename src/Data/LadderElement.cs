@@ -200,13 +200,20 @@ namespace Data
         /// <returns></returns>
         public int ResetCounter()
         {
-            LadderCoil rst = new LadderCoil();
+            LadderCoil rst = (LadderCoil)this;
             int a = rst.ExecuteReset();
             if(a != -1)
             {
-                now = 0;
-                before = false;
-                isCrun = false;
+                // The count sits on the OUT line's element, so every element of this name is reset.
+                for (int j = 0; j < Info.Elements.Count; j++)
+                {
+                    if (Info.Elements[j].name != null && Info.Elements[j].name.Equals(name))
+                    {
+                        Info.Elements[j].now = 0;
+                        Info.Elements[j].before = false;
+                        Info.Elements[j].isCrun = false;
+                    }
+                }
             }
             return a;//表示的是X在所有的指令中的所在的位置   
         }
@@ -217,12 +224,19 @@ namespace Data
         /// <returns></returns>
         public int ResetTimer()
         {
-            LadderCoil rst = new LadderCoil();
+            LadderCoil rst = (LadderCoil)this;
             int a = rst.ExecuteReset();
             
             if (a != -1)
             {
-                isTrun = false;
+                // The timing sits on the OUT line's element, so every element of this name is reset.
+                for (int j = 0; j < Info.Elements.Count; j++)
+                {
+                    if (Info.Elements[j].name != null && Info.Elements[j].name.Equals(name))
+                    {
+                        Info.Elements[j].isTrun = false;
+                    }
+                }
                 
             }
             return a;//表示的是X在所有的指令中的所在的位置   

@@ -90,7 +90,7 @@ namespace Data
                 try
                 {
                   
-                    if (Info.str.Length >= 2 && x.name != null)
+                    if (Info.str.Length >= 2)
                     {
                         
                         // Covers LD, LDP and LDF; Getout looks at the last letter of Info.str to

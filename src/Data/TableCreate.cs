@@ -9,7 +9,7 @@ namespace Data
     public class TableCreate : MonoBehaviour
     {
         /// <summary>
-        /// Fixed at 10 slots, so only indices 1 to 9 can hold rows. Index 0 is never filled.
+        /// Sized by DisPlay to the program shown, one slot per instruction. Index 0 is never filled.
         /// </summary>
         static GameObject[] row2 = new GameObject[10];
 
@@ -30,6 +30,7 @@ namespace Data
         {
             // Starts at 1, which skips entry 0. Rows are parented under "Canvas/Panel/Table" with
             // unit scale so that the layout sizes them.
+            row2 = new GameObject[Info.instructions.Count];
             for (int i = 1; i < Info.instructions.Count; i++)
             {
                 GameObject Canvas = GameObject.Find("Canvas/Panel/Table");

@@ -112,8 +112,8 @@ namespace Data
                                     }
 
                                 }
-                                // An empty operand leaves name and type null, and Step skips that
-                                // line.
+                                // An empty operand leaves name and type null; Step runs such a line
+                                // (ANB, ORB, INV) on the rung result alone.
                                 LadderElement words = (LadderElement)instructionName;//将每一行中X元素进行类型的转换
                                 
                                 Info.Elements.Add(words);

@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
+using Data;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Ladder;
+
+public class LoadTests
+{
+    // The dialog's stand-in reads the process's real environment, which
+    // Environment.SetEnvironmentVariable does not reach on Linux.
+    [DllImport("libc")]
+    static extern int setenv(string name, string value, int overwrite);
+    [DllImport("libc")]
+    static extern int unsetenv(string name);
+
+    const string Program = "\"test\"\n\"PLC信息:\"\t\"FX3U\"\n\"步号\"\t\"行间语句\"\t\"指令\"\t\"软元件\"\n"
+        + "\"0\"\t\"\"\t\"LDI\"\t\"X1\"\n\"1\"\t\"\"\t\"OUT\"\t\"T0\"\n\"\"\t\"\"\t\"\"\t\"K5\"\n"
+        + "\"4\"\t\"\"\t\"LD\"\t\"X2\"\n\"5\"\t\"\"\t\"OR\"\t\"X3\"\n\"6\"\t\"\"\t\"ANI\"\t\"X4\"\n"
+        + "\"7\"\t\"\"\t\"OUT\"\t\"Y1\"\n\"8\"\t\"\"\t\"LD\"\t\"X5\"\n\"9\"\t\"\"\t\"SET\"\t\"M2\"\n"
+        + "\"10\"\t\"\"\t\"LDI\"\t\"X6\"\n\"11\"\t\"\"\t\"OUT\"\t\"M1\"\n\"12\"\t\"\"\t\"END\"\t\"\"\n";
+
+    static string Assets()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "assets-" + Guid.NewGuid());
+        Directory.CreateDirectory(Path.Combine(folder, "Resources"));
+        return folder;
+    }
+
+    static void Click()
+    {
+        GUI.clicked = "读取文件";
+        GameObject.Find("EmptyObject").SendMessage("OnGUI");
+    }
+
+    [Fact]
+    public void ClickLoadsTheChosenProgramIntoTableAndScan()
+    {
+        Engine.Load("Model");
+        Reset();
+        Application.dataPath = Assets();
+        string file = Path.Combine(Application.dataPath, "program.txt");
+        File.WriteAllText(file, Program);
+        setenv("COMDLG32_FILE", file, 1);
+        Click();
+        string[][] lines = Program.Split('\n').Skip(3).Where(l => l.Length > 0).Select(l => l.Replace("\"", "").Split('\t')).ToArray();
+        Assert.Equal(lines.Length, GameObject.scene.Count(o => o.name == "Row(Clone)"));
+        Transform table = GameObject.Find("Canvas/Panel/Table").transform;
+        for (int i = 0; i < lines.Length; i++)
+        {
+            Assert.Equal(new[] { lines[i][0], lines[i][2], lines[i][3] }, new[] { 0, 1, 2 }.Select(c => table.GetChild(i).Find("Cell" + c).GetComponent<Text>().text ?? ""));
+        }
+        Assert.Equal("5", Info.Presets[2]);
+        Assert.Equal(Program, File.ReadAllText(Path.Combine(Application.dataPath, "Resources/a.txt")));
+        for (int i = 0; i < 100 && !On("M1"); i++)
+        {
+            Thread.Sleep(20);
+        }
+        Assert.True(On("M1"));
+        GameObject.Find("Bottle").SendMessage("FixedUpdate");
+        Assert.Equal(Color.green, Cell(11));
+        Simulation.isRun = false;
+    }
+
+    [Fact]
+    public void CancelLoadsNothing()
+    {
+        Engine.Load("Model");
+        Reset();
+        Application.dataPath = Assets();
+        unsetenv("COMDLG32_FILE");
+        Click();
+        setenv("COMDLG32_FILE", Path.Combine(Application.dataPath, "missing.txt"), 1);
+        Click();
+        Assert.Empty(Info.instructions);
+        Assert.DoesNotContain(GameObject.scene, o => o.name == "Row(Clone)");
+        Assert.False(Simulation.isRun);
+    }
+}
