@@ -31,6 +31,14 @@ public class LoadTests
         return folder;
     }
 
+    static void Choose(string program)
+    {
+        Application.dataPath = Assets();
+        string file = Path.Combine(Application.dataPath, "program.txt");
+        File.WriteAllText(file, program);
+        setenv("COMDLG32_FILE", file, 1);
+    }
+
     static void Click()
     {
         GUI.clicked = "读取文件";
@@ -42,10 +50,7 @@ public class LoadTests
     {
         Engine.Load("Model");
         Reset();
-        Application.dataPath = Assets();
-        string file = Path.Combine(Application.dataPath, "program.txt");
-        File.WriteAllText(file, Program);
-        setenv("COMDLG32_FILE", file, 1);
+        Choose(Program);
         Click();
         string[][] lines = Program.Split('\n').Skip(3).Where(l => l.Length > 0).Select(l => l.Replace("\"", "").Split('\t')).ToArray();
         Assert.Equal(lines.Length, GameObject.scene.Count(o => o.name == "Row(Clone)"));
@@ -63,6 +68,28 @@ public class LoadTests
         Assert.True(On("M1"));
         GameObject.Find("Bottle").SendMessage("FixedUpdate");
         Assert.Equal(Color.green, Cell(11));
+        Simulation.isRun = false;
+    }
+
+    [Fact]
+    public void ClickSizesTheBlockMemoryForOrbAfterAStopBeforeAnyLoad()
+    {
+        Engine.Load("Model");
+        Reset();
+        // What ControlPanel.Stop leaves when it touches Simulation before any program is loaded.
+        Simulation.oldChild = new bool[0];
+        Simulation.oldMother = new bool[0];
+        Choose("\"test\"\n\"PLC信息:\"\t\"FX3U\"\n\"步号\"\t\"行间语句\"\t\"指令\"\t\"软元件\"\n"
+            + "\"0\"\t\"\"\t\"LD\"\t\"X3A\"\n\"1\"\t\"\"\t\"AND\"\t\"X3B\"\n\"2\"\t\"\"\t\"LD\"\t\"X3D\"\n"
+            + "\"3\"\t\"\"\t\"AND\"\t\"X3E\"\n\"4\"\t\"\"\t\"ORB\"\t\"\"\n\"5\"\t\"\"\t\"OUT\"\t\"Y52\"\n\"6\"\t\"\"\t\"END\"\t\"\"\n");
+        Click();
+        Set("X3A", true);
+        Set("X3B", true);
+        for (int i = 0; i < 100 && !On("Y52"); i++)
+        {
+            Thread.Sleep(20);
+        }
+        Assert.True(On("Y52"));
         Simulation.isRun = false;
     }
 

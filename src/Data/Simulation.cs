@@ -10,9 +10,8 @@ namespace Data
         public static int times = 0;
            
         /// <summary>
-        /// Sized when the class is first touched; Test creates a Simulation only after
-        /// Info.Elements is filled, so the length equals the instruction count and any index i is
-        /// in range.
+        /// Sized again by Start from the loaded Info.Elements, so the length equals the instruction
+        /// count and any index i is in range, even when the class was first touched before a load.
         /// </summary>
         public static bool[] oldChild = new bool[Info.Elements.Count];
         public static bool[] oldMother = new bool[Info.Elements.Count];
@@ -27,6 +26,8 @@ namespace Data
         public void Start()
         {
             isRun =true;
+            oldChild = new bool[Info.Elements.Count];
+            oldMother = new bool[Info.Elements.Count];
             Thread thread = new Thread(SimulationRun);
             thread.IsBackground =true;
             thread.Start();
