@@ -137,6 +137,15 @@ public class ScanTests
             Scan();
             Set("X2", false);
         }
+        // A RST after the timer's input has turned it off leaves it off.
+        Scan();
+        Thread.Sleep(150);
+        Scan();
+        Set("X1", false);
+        Set("X2", true);
+        Scan();
+        Scan();
+        Assert.False(On("Y1"));
     }
 
     [Fact]

@@ -290,6 +290,7 @@ namespace Data
                             {
                                 Info.Elements[k].ContactEnabled ^= isON;
                                 Info.Elements[k].ContactEnabledAlt ^= isON;
+                                Info.Elements[k].value = false;
                             }
 
                         }
