@@ -68,6 +68,17 @@ public class LoadTests
         Assert.True(On("M1"));
         GameObject.Find("Bottle").SendMessage("FixedUpdate");
         Assert.Equal(Color.green, Cell(11));
+        // A second load, while the first program runs, replaces it in the table and the scan.
+        Choose("\"test\"\n\"PLC信息:\"\t\"FX3U\"\n\"步号\"\t\"行间语句\"\t\"指令\"\t\"软元件\"\n"
+            + "\"0\"\t\"\"\t\"LDI\"\t\"X7\"\n\"1\"\t\"\"\t\"OUT\"\t\"Y7\"\n\"2\"\t\"\"\t\"END\"\t\"\"\n");
+        Click();
+        Assert.Equal(new[] { "指令", "LDI", "OUT", "END" }, Info.instructions);
+        Assert.Equal(3, GameObject.scene.Count(o => o.name == "Row(Clone)"));
+        for (int i = 0; i < 100 && !On("Y7"); i++)
+        {
+            Thread.Sleep(20);
+        }
+        Assert.True(On("Y7"));
         Simulation.isRun = false;
     }
 

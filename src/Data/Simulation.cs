@@ -15,6 +15,10 @@ namespace Data
         /// </summary>
         public static bool[] oldChild = new bool[Info.Elements.Count];
         public static bool[] oldMother = new bool[Info.Elements.Count];
+        /// <summary>
+        /// The thread of the running scan, so that a new load can wait for it to end.
+        /// </summary>
+        public static Thread thread;
         int sensor = 1;
         public Simulation()
         {
@@ -28,7 +32,7 @@ namespace Data
             isRun =true;
             oldChild = new bool[Info.Elements.Count];
             oldMother = new bool[Info.Elements.Count];
-            Thread thread = new Thread(SimulationRun);
+            thread = new Thread(SimulationRun);
             thread.IsBackground =true;
             thread.Start();
         }

@@ -29,7 +29,14 @@ namespace Data
         public void DisPlay()
         {
             // Starts at 1, which skips entry 0. Rows are parented under "Canvas/Panel/Table" with
-            // unit scale so that the layout sizes them.
+            // unit scale so that the layout sizes them. The rows of a program shown before go.
+            foreach (GameObject row in row2)
+            {
+                if (row != null)
+                {
+                    Destroy(row);
+                }
+            }
             row2 = new GameObject[Info.instructions.Count];
             for (int i = 1; i < Info.instructions.Count; i++)
             {

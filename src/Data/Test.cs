@@ -55,6 +55,18 @@ namespace Data
                         fileWay = Path.GetFullPath(ofn.file);
                         string line = string.Empty;
 
+                        // A new load replaces the program: the running scan ends first, then every
+                        // list that a load fills starts empty.
+                        Simulation.isRun = false;
+                        Simulation.thread?.Join();
+                        ArrayData.Clear();
+                        Info.stopnum.Clear();
+                        Info.instructions.Clear();
+                        Info.Elements.Clear();
+                        Info.Presets.Clear();
+                        Info.LDtype.Clear();
+                        Info.difference.Clear();
+
                         using (StreamReader sr = new StreamReader(fileWay))
                         {
                             // This first line is never stored; the loop adds the null end marker

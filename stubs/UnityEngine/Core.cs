@@ -23,6 +23,20 @@ namespace UnityEngine
             copy.transform.rotation = rotation;
             return copy;
         }
+
+        /// <summary>
+        /// Takes a scene object and its children out of the scene, at once.
+        /// </summary>
+        public static void Destroy(Object obj)
+        {
+            GameObject o = (GameObject)obj;
+            o.transform.SetParent(null);
+            GameObject.scene.Remove(o);
+            foreach (Transform child in o.transform.children.ToArray())
+            {
+                Destroy(child.gameObject);
+            }
+        }
     }
 
     public class GameObject : Object
