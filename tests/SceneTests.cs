@@ -230,15 +230,27 @@ public class SceneTests
         Engine.Load("Model");
         Load(System.Array.ConvertAll(inputs, x => "LD " + x));
         GameObject zone = Object("InjectorZoneA");
-        for (int i = 0; i < 6; i++)
+        // Tagged "Injector" too, a named injector still turns only its own pair on.
+        foreach (string tag in new[] { "Untagged", "Injector" })
         {
-            zone.SendMessage("OnTriggerEnter", Collider("Injector" + (i + 1)));
-            for (int j = 0; j < inputs.Length; j++)
+            for (int i = 0; i < 6; i++)
             {
-                Assert.Equal(j / 2 == i, On(inputs[j]));
+                Object("Injector" + (i + 1)).tag = tag;
+                zone.SendMessage("OnTriggerEnter", Collider("Injector" + (i + 1)));
+                for (int j = 0; j < inputs.Length; j++)
+                {
+                    Assert.Equal(j / 2 == i, On(inputs[j]));
+                }
+                zone.SendMessage("OnTriggerExit", Collider("Injector" + (i + 1)));
+                Assert.DoesNotContain(inputs, On);
             }
-            zone.SendMessage("OnTriggerExit", Collider("Injector" + (i + 1)));
-            Assert.DoesNotContain(inputs, On);
         }
+        // Any other object tagged "Injector" stands for them all.
+        GameObject all = new GameObject("Injectors", typeof(Collider));
+        all.tag = "Injector";
+        zone.SendMessage("OnTriggerEnter", all.GetComponent<Collider>());
+        Assert.All(inputs, x => Assert.True(On(x)));
+        zone.SendMessage("OnTriggerExit", all.GetComponent<Collider>());
+        Assert.DoesNotContain(inputs, On);
     }
 }

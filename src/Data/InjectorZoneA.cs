@@ -7,6 +7,10 @@ namespace Data
     /// </summary>
     public class InjectorZoneA : MonoBehaviour
     {
+        /// <summary>
+        /// The injectors that flip only their own pair of inputs.
+        /// </summary>
+        static readonly string[] named = { "Injector1", "Injector2", "Injector3", "Injector4", "Injector5", "Injector6" };
         /*碰到输送带*/
 
         private void OnTriggerEnter(Collider other)
@@ -17,9 +21,9 @@ namespace Data
             // The element count is read once before the loop, so Elements must have at least this
             // many entries.
             int num = Info.instructions.Count;
-            // Any object tagged "Injector" flips all twelve injector inputs at once, whatever its
-            // name.
-            if (other.tag == "Injector")//包括所有注塑机
+            // An object tagged "Injector" that is not one of the named injectors below flips all
+            // twelve injector inputs at once; a named one flips only its own pair.
+            if (other.tag == "Injector" && System.Array.IndexOf(named, other.name) < 0)//包括所有注塑机
             {
                 for (int i = 0; i < num; i++)//遍历主控制动作和通辑块
                 {
@@ -206,11 +210,80 @@ namespace Data
             }
         }
         /// <summary>
-        /// Exits have no tag branch, so the tag-based flips made on entry are never undone here.
+        /// Flips the same inputs as OnTriggerEnter, so each returns to its state before contact.
         /// </summary>
         private void OnTriggerExit(Collider other)
         {
             bool change = true;
+            if (other.tag == "Injector" && System.Array.IndexOf(named, other.name) < 0)//包括所有注塑机
+            {
+                for (int i = 0; i < Info.instructions.Count; i++)//遍历主控制动作和通辑块
+                {
+                    if (Info.Elements[i].name != null)
+                    {
+                        if (Info.Elements[i].name.Equals("X3A"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                        else if (Info.Elements[i].name.Equals("X3B"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                        else if (Info.Elements[i].name.Equals("X3D"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                        else if (Info.Elements[i].name.Equals("X3E"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                        else if (Info.Elements[i].name.Equals("X40"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                        else if (Info.Elements[i].name.Equals("X41"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                        else if (Info.Elements[i].name.Equals("X43"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                        else if (Info.Elements[i].name.Equals("X44"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                        else if (Info.Elements[i].name.Equals("X46"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                        else if (Info.Elements[i].name.Equals("X47"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                        else if (Info.Elements[i].name.Equals("X49"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                        else if (Info.Elements[i].name.Equals("X4A"))
+                        {
+                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
+                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                        }
+                    }
+                }
+            }
             if (other.name == "Injector1")//相同注塑机1
             {
                 for (int i = 0; i < Info.instructions.Count; i++)//遍历主控制动作和通辑块
