@@ -45,7 +45,7 @@ namespace Data
                     ofn.initialDir = Application.dataPath;//默认路径
                     ofn.title = "Open Project";
                     // Flag bits are listed in the trailing note.
-                    ofn.flags = 0x00080000 | 0x00001000 | 0x00000800 | 0x00000200 | 0x00000008;//OFN_EXPLORER|OFN_FILEMUSTEXIST|OFN_PATHMUSTEXIST| OFN_ALLOWMULTISELECT|OFN_NOCHANGEDIR
+                    ofn.flags = 0x00080000 | 0x00001000 | 0x00000800 | 0x00000008;//OFN_EXPLORER|OFN_FILEMUSTEXIST|OFN_PATHMUSTEXIST|OFN_NOCHANGEDIR
                     if (DllTest.GetOpenFileName(ofn))
                     {
                         // The coroutine body runs up to its first yield at once, so the copy into
