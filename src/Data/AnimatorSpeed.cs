@@ -46,10 +46,11 @@ namespace Data
         public float smoothTime1 = 1.5f;//推杆推瓶
         public float smoothTime2 = 0.5f;//瓶子复位
         /// <summary>
-        /// One velocity is shared by every SmoothDamp call here, so switching to a new target
-        /// carries the previous motion over instead of starting from rest.
+        /// The bottle's velocity is shared by its SmoothDamp calls, so switching to a new target
+        /// carries the previous motion over instead of starting from rest; the handle keeps its own.
         /// </summary>
         Vector3 velocity = Vector3.zero;
+        Vector3 handleVelocity = Vector3.zero;
         private int score;
         void Awake()
         {
@@ -92,7 +93,7 @@ namespace Data
             if (Info.bottleSwitch == 3)
             {
                 Bottle.transform.Translate(-0.01f, 0f, 0f);
-                Handle.position = Vector3.SmoothDamp(Handle.position, PlaceTarget.position, ref velocity, smoothTime1);//在这边推瓶
+                Handle.position = Vector3.SmoothDamp(Handle.position, PlaceTarget.position, ref handleVelocity, smoothTime1);//在这边推瓶
 
             }
             // Info.Elements is read with the same index as Info.instructions, so it must have at
@@ -139,7 +140,7 @@ namespace Data
                                         if (Info.Elements[j].value == true)
                                         {
                                             belt.Stop();
-                                            Handle.position = Vector3.SmoothDamp(Handle.position, PlaceTarget.position, ref velocity, smoothTime1);//(S1)
+                                            Handle.position = Vector3.SmoothDamp(Handle.position, PlaceTarget.position, ref handleVelocity, smoothTime1);//(S1)
                                             Lamp2.color = new Color(0, 1, 0);
                                             TableCreate.ChangeColor(j);
                                             Debug.Log("Y6E、Y5F都为ON");
@@ -191,12 +192,13 @@ namespace Data
                 Vector3 aim4 = ComCon4.transform.position;
                 Bottle.transform.position = Vector3.SmoothDamp(transform.position, aim4, ref velocity, smoothTime2);
             
-                // Stage 8 applies a single damping step and then moves straight to stage 9, which
-                // does nothing.
+                // Stage 8 applies a single damping step and then moves to stage 9, which from the
+                // next step carries the bottle on to the same final target.
                 Info.bottleSwitch = 9;
             }
-            if (Info.bottleSwitch == 9)
+            else if (Info.bottleSwitch == 9)
             {
+                Bottle.transform.position = Vector3.SmoothDamp(transform.position, ComCon4.transform.position, ref velocity, smoothTime2);
             }
         }
 
