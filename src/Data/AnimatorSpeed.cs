@@ -165,7 +165,7 @@ namespace Data
                     }
                 }
             }
-            // In stages 5 to 8 the damping starts from this component's transform, not from the
+            // In stages 5 to 9 the damping starts from this component's transform, not from the
             // bottle's. The two positions match only if this script sits on the bottle itself.
             if (Info.bottleSwitch == 5)
             {
