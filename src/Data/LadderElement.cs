@@ -31,7 +31,7 @@ namespace Data
         private bool isTrun;//是否执行了定时器
         private int c;//用于计算定时器
 
-        private int ld=100;
+        private int msPerUnit=100;
 
         DateTime date2 = new DateTime();
 
@@ -160,7 +160,7 @@ namespace Data
                         now++;
                         if(now == max)//上升沿
                         {
-                            Todosth();
+                            TurnCounterOn();
                             Debug.Log("开始计数");
                         }
                     }                    
@@ -172,7 +172,7 @@ namespace Data
 
 
         //重写输出图像
-        private void Todosth()//执行输出结果的操作,进行拨片
+        private void TurnCounterOn()//执行输出结果的操作,进行拨片
         {
             bool isON = true;
             value = true;
@@ -256,9 +256,8 @@ namespace Data
                 if (child && isTrun == false)
                 {
                     k = int.Parse(Info.Presets[i]);
-                    delay = k * ld;
-                    DateTime local = System.DateTime.Now;
-                    date2 = local.AddMilliseconds(delay);
+                    delay = k * msPerUnit;
+                    date2 = System.DateTime.Now.AddMilliseconds(delay);
                     isTrun = true;
                     c = 0;
                 }
@@ -271,7 +270,7 @@ namespace Data
                     if (resultOfCompare < 0)
                     {
                         Debug.Log("date2的时间早于date3的时间");
-                        Dosth();
+                        TurnTimerOn();
                         c = 1;
 
                     }
@@ -310,7 +309,7 @@ namespace Data
 
 
 
-        public void Dosth()
+        public void TurnTimerOn()
         {
             bool isON = true;
             value = true;
