@@ -8,7 +8,7 @@ namespace Data
     {
 
 
-        public string part, name, instrucion, type;
+        public string part, name, instr, type;
         public bool input;
         public bool ContactEnabled;
         public bool value;
@@ -142,7 +142,7 @@ namespace Data
             }
         }
 
-        private bool IsOutCirle(string instruction)
+        private bool IsOutCoil(string instruction)
         {
             string instructions = "OUT SET RST PLS PLF";
             int result = instructions.IndexOf(instruction);
@@ -158,7 +158,7 @@ namespace Data
             {
                 for (; i < Info.instructions.Count && Info.Elements[i] != null; i++)//检测当前x所在的元素在指令表中的第一个位置
                 {
-                    if (Info.Elements[i].name != null && Info.Elements[i].name.Equals(name) && IsOutCirle(Info.instructions[i]))//找到X4第一次出现的位置,用于检测离响应指令最近的线圈
+                    if (Info.Elements[i].name != null && Info.Elements[i].name.Equals(name) && IsOutCoil(Info.instructions[i]))//找到X4第一次出现的位置,用于检测离响应指令最近的线圈
                     {
                         break;
                     }
@@ -191,7 +191,7 @@ namespace Data
                 #region 实现的是对X元素进行SET指令执行
                 for (int i1 = i; i1 < Info.Elements.Count; i1++)
                 {
-                    if (Info.Elements[i1] != null && Info.Elements[i1].name != null && Info.Elements[i1].name.Equals(name) && IsOutCirle(Info.instructions[i1]))
+                    if (Info.Elements[i1] != null && Info.Elements[i1].name != null && Info.Elements[i1].name.Equals(name) && IsOutCoil(Info.instructions[i1]))
                     {
                         Info.Elements[i1].value = true;
                     }
