@@ -92,7 +92,7 @@ static class Ladder
             if (e.name == name && e.ContactEnabled != on)
             {
                 e.ContactEnabled ^= true;
-                e.ContactEnabledAlt ^= true;
+                e.InverseContactEnabled ^= true;
             }
         }
     }

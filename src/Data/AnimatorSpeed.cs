@@ -234,13 +234,13 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X2F"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                             Debug.Log("X2F变ON");
                         }
                         if (Info.Elements[i].name.Equals("Y52"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                             // Clearing Y52 ends the slow-belt branch in FixedUpdate.
                             Info.Elements[i].value = false;
                         }
@@ -261,7 +261,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X4D"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                             Debug.Log("X4D变ON");
                         }
                     }
@@ -352,7 +352,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X2F"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                             Debug.Log("X2F变OFF");
                         }
                     }
@@ -368,7 +368,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X4D"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                             Debug.Log("X4D变OFF");
                         }
                     }

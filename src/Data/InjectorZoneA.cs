@@ -15,7 +15,7 @@ namespace Data
 
         private void OnTriggerEnter(Collider other)
         {
-            // XOR with true inverts ContactEnabled and ContactEnabledAlt, so each flag reflects
+            // XOR with true inverts ContactEnabled and InverseContactEnabled, so each flag reflects
             // contact only while entries and exits stay paired.
             bool change = true;
             // The element count is read once before the loop, so Elements must have at least this
@@ -32,62 +32,62 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X3A"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X3B"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X3D"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X3E"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X40"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X41"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X43"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X44"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X46"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X47"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X49"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X4A"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -103,12 +103,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X3A"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X3B"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -122,12 +122,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X3D"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X3E"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -141,12 +141,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X40"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X41"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -160,12 +160,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X43"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X44"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -179,12 +179,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X46"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X47"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -198,12 +198,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X49"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X4A"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -224,62 +224,62 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X3A"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X3B"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X3D"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X3E"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X40"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X41"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X43"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X44"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X46"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X47"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X49"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         else if (Info.Elements[i].name.Equals("X4A"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -293,12 +293,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X3A"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X3B"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -312,12 +312,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X3D"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X3E"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -331,12 +331,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X40"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X41"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -350,12 +350,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X43"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X44"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -369,12 +369,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X46"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X47"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -388,12 +388,12 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X49"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                         if (Info.Elements[i].name.Equals("X4A"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }

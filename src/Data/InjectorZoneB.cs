@@ -21,7 +21,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X3C"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -35,7 +35,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X3F"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -49,7 +49,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X42"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -63,7 +63,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X45"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -77,7 +77,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X48"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -91,7 +91,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X4B"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -114,7 +114,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X3C"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -128,7 +128,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X3F"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -142,7 +142,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X42"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -156,7 +156,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X45"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -170,7 +170,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X48"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }
@@ -184,7 +184,7 @@ namespace Data
                         if (Info.Elements[i].name.Equals("X4B"))
                         {
                             Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].ContactEnabledAlt = Info.Elements[i].ContactEnabledAlt ^ change;
+                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
                         }
                     }
                 }

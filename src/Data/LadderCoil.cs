@@ -33,7 +33,7 @@ namespace Data
                         if (Info.Elements[j].name != null && Info.Elements[j].name.Equals(name))//将当前行中与的Y值相等的地方进行修改
                         {
                             Info.Elements[j].ContactEnabled ^= isON;
-                            Info.Elements[j].ContactEnabledAlt ^= isON;
+                            Info.Elements[j].InverseContactEnabled ^= isON;
                             Info.Elements[j].value = child;
                         }
 
@@ -179,7 +179,7 @@ namespace Data
                         if (Info.Elements[j] != null && Info.Elements[j].name != null && Info.Elements[j].name.Equals(name))
                         {
                             Info.Elements[j].ContactEnabled ^= isON;
-                            Info.Elements[j].ContactEnabledAlt ^= isON;
+                            Info.Elements[j].InverseContactEnabled ^= isON;
                         }
 
                     }
@@ -242,7 +242,7 @@ namespace Data
                     if (Info.Elements[j] != null && Info.Elements[j].name != null && Info.Elements[j].name.Equals(name))
                     {
                         Info.Elements[j].ContactEnabled ^= isON;//将X的值置为false;
-                        Info.Elements[j].ContactEnabledAlt ^= isON;
+                        Info.Elements[j].InverseContactEnabled ^= isON;
                         Info.Elements[j].value = false;
                         Debug.Log(j);
                         Debug.Log("RST指令");

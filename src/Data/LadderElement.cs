@@ -17,7 +17,7 @@ namespace Data
         //对应的lable的值
         public bool value;
         public bool ContactEnabled;
-        public bool ContactEnabledAlt = true;//输出X的常开状态
+        public bool InverseContactEnabled = true;//输出X的常开状态
         public string PFtype = "N";//用于判断上升沿和下降沿
 
         public bool beforeOfPF;//用来比较上一个值保存的值现在是否发生了改变
@@ -84,7 +84,7 @@ namespace Data
         {
 
             beforeOfPF = value;
-            value = input && ContactEnabledAlt;
+            value = input && InverseContactEnabled;
             return value;
 
         }
@@ -182,7 +182,7 @@ namespace Data
                 if (Info.Elements[i].name != null && Info.Elements[i].name.Equals(name))
                 {
                     Info.Elements[i].ContactEnabled ^= isON;
-                    Info.Elements[i].ContactEnabledAlt ^= isON;
+                    Info.Elements[i].InverseContactEnabled ^= isON;
                     Info.Elements[i].value = true;
                 }
 
@@ -288,7 +288,7 @@ namespace Data
                             if (Info.Elements[k] != null && Info.Elements[k].name != null && Info.Elements[k].name.Equals(name))
                             {
                                 Info.Elements[k].ContactEnabled ^= isON;
-                                Info.Elements[k].ContactEnabledAlt ^= isON;
+                                Info.Elements[k].InverseContactEnabled ^= isON;
                                 Info.Elements[k].value = false;
                             }
 
@@ -318,7 +318,7 @@ namespace Data
                 if (Info.Elements[i].name != null && Info.Elements[i].name.Equals(name))
                 {
                     Info.Elements[i].ContactEnabled ^= isON;
-                    Info.Elements[i].ContactEnabledAlt ^= isON;
+                    Info.Elements[i].InverseContactEnabled ^= isON;
                     Info.Elements[i].value = true;
                 }
 
