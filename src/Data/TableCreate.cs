@@ -11,7 +11,7 @@ namespace Data
         /// <summary>
         /// Sized by DisPlay to the program shown, one slot per instruction. Index 0 is never filled.
         /// </summary>
-        static GameObject[] row2 = new GameObject[10];
+        static GameObject[] rows = new GameObject[10];
 
         public GameObject Row_Prefab;
         /// <summary>
@@ -30,23 +30,23 @@ namespace Data
         {
             // Starts at 1, which skips entry 0. Rows are parented under "Canvas/Panel/Table" with
             // unit scale so that the layout sizes them. The rows of a program shown before go.
-            foreach (GameObject row in row2)
+            foreach (GameObject row in rows)
             {
                 if (row != null)
                 {
                     Destroy(row);
                 }
             }
-            row2 = new GameObject[Info.instructions.Count];
+            rows = new GameObject[Info.instructions.Count];
             for (int i = 1; i < Info.instructions.Count; i++)
             {
                 GameObject Canvas = GameObject.Find("Canvas/Panel/Table");
-                row2[i] = GameObject.Instantiate(Row_Prefab, Canvas.transform.position, Canvas.transform.rotation);
-                row2[i].transform.SetParent(Canvas.transform);
-                row2[i].transform.localScale = Vector3.one;
-                row2[i].transform.Find("Cell" + 0).GetComponent<Text>().text = Info.stopnum[i];
-                row2[i].transform.Find("Cell" + 1).GetComponent<Text>().text = Info.instructions[i];
-                row2[i].transform.Find("Cell" + 2).GetComponent<Text>().text = Info.Elements[i].name;
+                rows[i] = GameObject.Instantiate(Row_Prefab, Canvas.transform.position, Canvas.transform.rotation);
+                rows[i].transform.SetParent(Canvas.transform);
+                rows[i].transform.localScale = Vector3.one;
+                rows[i].transform.Find("Cell0").GetComponent<Text>().text = Info.stopnum[i];
+                rows[i].transform.Find("Cell1").GetComponent<Text>().text = Info.instructions[i];
+                rows[i].transform.Find("Cell2").GetComponent<Text>().text = Info.Elements[i].name;
             }
         }
         /// <summary>
@@ -54,9 +54,9 @@ namespace Data
         /// </summary>
         public static void ChangeColor(int i)
         {
-            string s = row2[i].transform.GetChild(2).GetComponent<Text>().text;
+            string s = rows[i].transform.GetChild(2).GetComponent<Text>().text;
             Debug.Log("数列" + s);
-            row2[i].transform.GetChild(2).GetComponent<Text>().color = Color.green;
+            rows[i].transform.GetChild(2).GetComponent<Text>().color = Color.green;
             Debug.Log("执行了变色");
         }
     }
