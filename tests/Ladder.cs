@@ -29,7 +29,7 @@ static class Ladder
         Simulation.isRun = false;
         Settle();
         Test.ArrayData.Clear();
-        Info.stopnum.Clear();
+        Info.stepnum.Clear();
         Info.instructions.Clear();
         Info.Elements.Clear();
         Info.Presets.Clear();
@@ -58,7 +58,7 @@ static class Ladder
 
     static void Add(string step, string instruction, string device, string preset)
     {
-        Info.stopnum.Add(step);
+        Info.stepnum.Add(step);
         Info.instructions.Add(instruction);
         Info.Elements.Add((LadderElement)device);
         Info.Presets.Add(preset);

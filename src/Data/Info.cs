@@ -5,7 +5,7 @@ namespace Data
 {
     public static class Info
     {
-       public static List<string> stopnum = new List<string>();
+       public static List<string> stepnum = new List<string>();
        public static List<string> instructions = new List<string>();
        public static List<LadderElement> Elements = new List<LadderElement>();
 

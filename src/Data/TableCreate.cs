@@ -44,7 +44,7 @@ namespace Data
                 rows[i] = GameObject.Instantiate(Row_Prefab, Canvas.transform.position, Canvas.transform.rotation);
                 rows[i].transform.SetParent(Canvas.transform);
                 rows[i].transform.localScale = Vector3.one;
-                rows[i].transform.Find("Cell0").GetComponent<Text>().text = Info.stopnum[i];
+                rows[i].transform.Find("Cell0").GetComponent<Text>().text = Info.stepnum[i];
                 rows[i].transform.Find("Cell1").GetComponent<Text>().text = Info.instructions[i];
                 rows[i].transform.Find("Cell2").GetComponent<Text>().text = Info.Elements[i].name;
             }

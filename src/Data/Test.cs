@@ -60,7 +60,7 @@ namespace Data
                         Simulation.isRun = false;
                         Simulation.thread?.Join();
                         ArrayData.Clear();
-                        Info.stopnum.Clear();
+                        Info.stepnum.Clear();
                         Info.instructions.Clear();
                         Info.Elements.Clear();
                         Info.Presets.Clear();
@@ -97,10 +97,10 @@ namespace Data
                                 // Expects tab-separated, quoted fields: column 0 step number,
                                 // column 2 instruction, column 3 operand.
                                 string[] myEvent = ArrayData[i].Split('\t');
-                                string stopNum = myEvent[0].Trim("\"".ToCharArray());
-                                Info.stopnum.Add(stopNum);
+                                string stepNum = myEvent[0].Trim("\"".ToCharArray());
+                                Info.stepnum.Add(stepNum);
                                 string instr = myEvent[2].Trim("\"".ToCharArray());
-                                Info.instructions.Add(instr); ;
+                                Info.instructions.Add(instr);
 
                                 string instructionName = myEvent[3].Trim("\"".ToCharArray());//将结果每一个值分离出来
 
