@@ -35,10 +35,10 @@ namespace Data
         /// Static, so the latest target set by any instance is shared by all instances and survives
         /// until it is replaced.
         /// </summary>
-        static GameObject ComCon1;
-        static GameObject ComCon2;
-        static GameObject ComCon3;
-        static GameObject ComCon4;
+        static GameObject PillarTarget;
+        static GameObject SmallDisk1Target;
+        static GameObject SmallDisk2Target;
+        static GameObject FinalTarget;
         /// <summary>
         /// SmoothDamp times are roughly the seconds taken to close most of the distance, so a
         /// larger value gives a slower approach.
@@ -169,27 +169,27 @@ namespace Data
             // bottle's. The two positions match only if this script sits on the bottle itself.
             if (Info.bottleSwitch == 5)
             {
-                // ComCon1 is assigned only when a Pillar trigger is entered. If stage 5 is reached
-                // any other way, this line throws a NullReferenceException.
-                Vector3 aim1 = ComCon1.transform.position;
+                // PillarTarget is assigned only when a Pillar trigger is entered. If stage 5 is
+                // reached any other way, this line throws a NullReferenceException.
+                Vector3 aim1 = PillarTarget.transform.position;
                 Bottle.transform.position = Vector3.SmoothDamp(transform.position, aim1, ref velocity, smoothTime2);
 
             }
             if (Info.bottleSwitch == 6)
             {
-                Vector3 aim2 = ComCon2.transform.position;
+                Vector3 aim2 = SmallDisk1Target.transform.position;
                 Bottle.transform.position = Vector3.SmoothDamp(transform.position, aim2, ref velocity, smoothTime2);
 
             }
             if (Info.bottleSwitch == 7)
             {
-                Vector3 aim3 = ComCon3.transform.position;
+                Vector3 aim3 = SmallDisk2Target.transform.position;
                 Bottle.transform.position = Vector3.SmoothDamp(transform.position, aim3, ref velocity, smoothTime2);
 
             }
             if (Info.bottleSwitch == 8)
             {
-                Vector3 aim4 = ComCon4.transform.position;
+                Vector3 aim4 = FinalTarget.transform.position;
                 Bottle.transform.position = Vector3.SmoothDamp(transform.position, aim4, ref velocity, smoothTime2);
             
                 // Stage 8 applies a single damping step and then moves to stage 9, which from the
@@ -198,7 +198,7 @@ namespace Data
             }
             else if (Info.bottleSwitch == 9)
             {
-                Bottle.transform.position = Vector3.SmoothDamp(transform.position, ComCon4.transform.position, ref velocity, smoothTime2);
+                Bottle.transform.position = Vector3.SmoothDamp(transform.position, FinalTarget.transform.position, ref velocity, smoothTime2);
             }
         }
 
@@ -271,70 +271,70 @@ namespace Data
             // stage. Each GameObject.Find searches the whole scene by name.
             if (other.name == "Pillar1_3")
             {
-                ComCon1 = GameObject.Find("Pillar1_3");
+                PillarTarget = GameObject.Find("Pillar1_3");
                 Info.bottleSwitch = 5;
             }
             if (other.name == "Pillar2_3")
             {
-                ComCon1 = GameObject.Find("Pillar2_3");
+                PillarTarget = GameObject.Find("Pillar2_3");
                 Info.bottleSwitch = 5;
             }
             if (other.name == "Pillar3_3")
             {
-                ComCon1 = GameObject.Find("Pillar3_3");
+                PillarTarget = GameObject.Find("Pillar3_3");
                 Info.bottleSwitch = 5;
             }
             if (other.name == "Pillar4_3")
             {
-                ComCon1 = GameObject.Find("Pillar4_3");
+                PillarTarget = GameObject.Find("Pillar4_3");
                 Info.bottleSwitch = 5;
             }
             if (other.name == "Pillar5_3")
             {
-                ComCon1 = GameObject.Find("Pillar5_3");
+                PillarTarget = GameObject.Find("Pillar5_3");
                 Info.bottleSwitch = 5;
             }
             if (other.name == "Pillar6_3")
             {
-                ComCon1 = GameObject.Find("Pillar6_3");
+                PillarTarget = GameObject.Find("Pillar6_3");
                 Info.bottleSwitch = 5;
                 Debug.Log("碰到Pillar6_3");
             }
 
             if (other.name == "SD1_1_3")
             {
-                ComCon2 = GameObject.Find("SD1_1_3");
+                SmallDisk1Target = GameObject.Find("SD1_1_3");
                 Info.bottleSwitch = 6;
             }
             if (other.name == "SD1_2_3")
             {
-                ComCon2 = GameObject.Find("SD1_2_3");
+                SmallDisk1Target = GameObject.Find("SD1_2_3");
                 Info.bottleSwitch = 6;
             }
             if (other.name == "SD1_3_3")
             {
-                ComCon2 = GameObject.Find("SD1_3_3");
+                SmallDisk1Target = GameObject.Find("SD1_3_3");
                 Info.bottleSwitch = 6;
             }
 
             if (other.name == "SD2_1_3")
             {
-                ComCon3 = GameObject.Find("SD2_1_3");
+                SmallDisk2Target = GameObject.Find("SD2_1_3");
                 Info.bottleSwitch = 7;
             }
             if (other.name == "SD2_2_3")
             {
-                ComCon3 = GameObject.Find("SD2_2_3");
+                SmallDisk2Target = GameObject.Find("SD2_2_3");
                 Info.bottleSwitch = 7;
             }
             if (other.name == "SD2_3_3")
             {
-                ComCon3 = GameObject.Find("SD2_3_3");
+                SmallDisk2Target = GameObject.Find("SD2_3_3");
                 Info.bottleSwitch = 7;
             }
             if (other.name == "Tri7")
             {
-                ComCon4 = GameObject.Find("Tri7");
+                FinalTarget = GameObject.Find("Tri7");
                 Info.bottleSwitch = 8;
                 Debug.Log(Info.bottleSwitch);
             }
