@@ -141,7 +141,7 @@ namespace Data
                                         {
                                             belt.Stop();
                                             Handle.position = Vector3.SmoothDamp(Handle.position, PlaceTarget.position, ref handleVelocity, smoothTime1);//(S1)
-                                            Lamp2.color = new Color(0, 1, 0);
+                                            Lamp2.color = Color.green;
                                             TableCreate.ChangeColor(j);
                                             Debug.Log("Y6E、Y5F都为ON");
                                         }
@@ -158,7 +158,7 @@ namespace Data
                         {
                             Debug.Log("Y52输出");
                             belt.Slow();
-                            Lamp1.color = new Color(0, 1, 0);
+                            Lamp1.color = Color.green;
                             TableCreate.ChangeColor(m);
                             Bottle.transform.Translate(0f, 0f, 0.01f);
                         }
