@@ -23,7 +23,7 @@ public class SolveText : MonoBehaviour
         if (gameObject.GetComponent<Text>().text.Length > i)
         {
             //组件中Text组件的的文本信息从0截取到i,并进行显示
-            gameObject.GetComponent<Text>().text = str.Substring(0, i).ToString() + "…";
+            gameObject.GetComponent<Text>().text = str.Substring(0, i) + "…";
         }
         else
         {
