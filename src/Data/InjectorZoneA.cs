@@ -217,72 +217,8 @@ namespace Data
             bool change = true;
             if (other.tag == "Injector" && System.Array.IndexOf(named, other.name) < 0)//包括所有注塑机
             {
-                for (int i = 0; i < Info.instructions.Count; i++)//遍历主控制动作和通辑块
-                {
-                    if (Info.Elements[i].name != null)
-                    {
-                        if (Info.Elements[i].name.Equals("X3A"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                        else if (Info.Elements[i].name.Equals("X3B"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                        else if (Info.Elements[i].name.Equals("X3D"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                        else if (Info.Elements[i].name.Equals("X3E"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                        else if (Info.Elements[i].name.Equals("X40"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                        else if (Info.Elements[i].name.Equals("X41"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                        else if (Info.Elements[i].name.Equals("X43"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                        else if (Info.Elements[i].name.Equals("X44"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                        else if (Info.Elements[i].name.Equals("X46"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                        else if (Info.Elements[i].name.Equals("X47"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                        else if (Info.Elements[i].name.Equals("X49"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                        else if (Info.Elements[i].name.Equals("X4A"))
-                        {
-                            Info.Elements[i].ContactEnabled = Info.Elements[i].ContactEnabled ^ change;
-                            Info.Elements[i].InverseContactEnabled = Info.Elements[i].InverseContactEnabled ^ change;
-                        }
-                    }
-                }
+                // For such an object entering flips only the twelve inputs, so a second run undoes it.
+                OnTriggerEnter(other);
             }
             if (other.name == "Injector1")//相同注塑机1
             {
